@@ -1984,7 +1984,8 @@ sw.WriteLine(@"""{0}, Version={1}, Culture={2}, PublicKeyToken={3}""=multi_sz:""
             if(!bHavePB42 && !bHavePB50 && !bHavePB60 && !bHavePB70)
             {
                 MessageBox.Show("CEFileWiz - Cannot find Windows CE 4.2, CE 5.0, CE 6.0, or CE 7");
-                Close();
+                // Closed once loading has finished: Mono fails when the form closes inside Load.
+                BeginInvoke(new MethodInvoker(Close));
             }
         }
 
