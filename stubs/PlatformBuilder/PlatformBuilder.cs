@@ -13,9 +13,9 @@ using Microsoft.Win32;
 
 namespace PlatformBuilder
 {
-    class Program
+    public class Program
     {
-        static int Main(string[] args)
+        public static int Main(string[] args)
         {
             if(args.Length < 2)
             {
