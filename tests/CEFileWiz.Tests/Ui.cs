@@ -17,8 +17,8 @@ namespace CEFileWiz.Tests
     /// Registers Platform Builder versions with the stand-in under a temp folder, shows Form1 so
     /// Form1_Load runs, calls its handlers as its buttons and menus do, and answers the modal
     /// dialogs they open, in order, from a timer that ticks inside each dialog's message loop.
-    /// A dialog left without an answer is closed with Cancel. Shown collects every dialog's
-    /// message (or title) as it appears.
+    /// A dialog left without an answer is closed with Cancel. Shown holds the message (or title)
+    /// of every dialog the last call opened.
     /// </summary>
     public class Ui : IDisposable
     {
@@ -60,6 +60,7 @@ namespace CEFileWiz.Tests
 
         public void Run(Action call, params Action<Form>[] answers)
         {
+            Shown.Clear();
             Queue<Action<Form>> queue = new Queue<Action<Form>>(answers);
             Form answered = null;
             Timer timer = new Timer();
