@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -40,7 +39,7 @@ namespace CEFileWiz.Tests
                 Assert.Equal(@"16#\Windows\app.exe", read("app.lnk"));
                 Assert.Equal("", read("My_Comp.dat"));
 
-                string strToken = BitConverter.ToString(AssemblyName.GetAssemblyName(strDll).GetPublicKeyToken()).Replace("-", "").ToLower();
+                string strToken = Ui.Token(strDll);
                 string strValue = "\"BuildV2, Version=1.2.3.4, Culture=neutral, PublicKeyToken=" + strToken +
                                   "\"=multi_sz:\"\\\\Windows\\\\GAC_BuildV2_v1_2_3_4_cneutral_1.dll\",\"BuildV2.dll\"\n";
                 Assert.Contains("Assemblies\\Global]\n" + strValue + "[HKEY_LOCAL_MACHINE\\SOFTWARE\\Microsoft\\.NETCompactFramework\\Installer\\Assemblies\\ROM]\n" + strValue, read("My_Comp.reg"));

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -35,8 +34,7 @@ namespace CEFileWiz.Tests
 
                 FileClass fc = (FileClass)ui.List.Items[2].Tag;
                 Assert.Equal("GAC_AddV2a_v1_2_3_4_cneutral_1.dll", fc.strFullAssemblyName);
-                byte[] token = AssemblyName.GetAssemblyName(strV2a).GetPublicKeyToken();
-                Assert.Equal(BitConverter.ToString(token).Replace("-", "").ToLower(), fc.strPublicKey);
+                Assert.Equal(Ui.Token(strV2a), fc.strPublicKey);
                 Assert.Null(((FileClass)ui.List.Items[0].Tag).strFullAssemblyName);
 
                 Assert.Equal(new[] { "SYSGEN_DOTNETV2", "SYSGEN_DOTNETV2_SUPPORT", "SYSGEN_DOTNET", "SYSGEN_DOTNET_SUPPORT", "SYSGEN_VS_SD_AUTH" },

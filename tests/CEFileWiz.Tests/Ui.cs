@@ -173,6 +173,12 @@ namespace CEFileWiz.Tests
             return Root + "\\" + strName;
         }
 
+        /// <summary>The library's public key token as lowercase hex.</summary>
+        public static string Token(string strPath)
+        {
+            return BitConverter.ToString(AssemblyName.GetAssemblyName(strPath).GetPublicKeyToken()).Replace("-", "").ToLower();
+        }
+
         public void Dispose()
         {
             Form.Dispose();
