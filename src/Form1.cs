@@ -468,8 +468,9 @@ namespace CEFileWiz
         {
             if(DialogResult.OK==openFileDialog1.ShowDialog())
             {
-                foreach(string strFile in openFileDialog1.FileNames)
+                foreach(string strPicked in openFileDialog1.FileNames)
 	            {
+		            string strFile=FixupPath(strPicked);
 		            ListViewItem lvi = new ListViewItem();
 		            lvi.Text="";
 		            lvi.SubItems.Add(strFile);
@@ -2180,7 +2181,7 @@ sw.WriteLine(@"""{0}, Version={1}, Culture={2}, PublicKeyToken={3}""=multi_sz:""
         {
             if(DialogResult.OK==openFileDialog2.ShowDialog())
             {
-                string strFile=openFileDialog2.FileName;
+                string strFile=FixupPath(openFileDialog2.FileName);
                 int nIndex=strFile.LastIndexOf(@"\");
                 strShareFolder=strFile.Substring(0,nIndex);
                 bHavePrivateWinceRoot=true;
@@ -2286,7 +2287,7 @@ sw.WriteLine(@"""{0}, Version={1}, Culture={2}, PublicKeyToken={3}""=multi_sz:""
             // Process the list of files found in the directory.
             string [] fileEntries = System.IO.Directory.GetFiles(targetDirectory);
             foreach(string fileName in fileEntries)
-                ProcessFile(fileName);
+                ProcessFile(FixupPath(fileName));
 	    {
             // Recurse into subdirectories of this directory.
             string [] subdirectoryEntries = System.IO.Directory.GetDirectories(targetDirectory);
@@ -2438,7 +2439,7 @@ sw.WriteLine(@"""{0}, Version={1}, Culture={2}, PublicKeyToken={3}""=multi_sz:""
 
             if(System.Windows.Forms.DialogResult.OK==openFileDialog1.ShowDialog())
             {
-                string strFilename=openFileDialog1.FileName;
+                string strFilename=FixupPath(openFileDialog1.FileName);
 
                 string strBack=GetParentPath(strFilename);
                 string strBack2=GetParentPath(strBack);
@@ -2555,6 +2556,16 @@ sw.WriteLine(@"""{0}, Version={1}, Culture={2}, PublicKeyToken={3}""=multi_sz:""
                 strFile=strFile.Substring(0,strFile.Length-1);
             }
             return(strFile);
+        }
+
+        /// <summary>
+        /// Mono's dialogs and Directory.GetFiles give paths with '/'. Every '/' after the first
+        /// character becomes a backslash, so the code finds names after the last backslash; a
+        /// leading '/' stays, so the path is still absolute. On Windows the path means the same.
+        /// </summary>
+        private string FixupPath(string strPath)
+        {
+            return(strPath.Substring(0,1)+strPath.Substring(1).Replace('/','\\'));
         }
 
         /// <summary>

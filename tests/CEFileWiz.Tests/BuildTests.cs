@@ -45,7 +45,7 @@ namespace CEFileWiz.Tests
                 Assert.Contains("Assemblies\\Global]\n" + strValue + "[HKEY_LOCAL_MACHINE\\SOFTWARE\\Microsoft\\.NETCompactFramework\\Installer\\Assemblies\\ROM]\n" + strValue, read("My_Comp.reg"));
 
                 string strPostlink = read("postlink.bat");
-                foreach(string strFile in new[] { strExe, strText, strDll, strDir + "\\app.lnk", strDir + "\\my notes.lnk" })
+                foreach(string strFile in new[] { Ui.Stored(strExe), Ui.Stored(strText), Ui.Stored(strDll), strDir + "\\app.lnk", strDir + "\\my notes.lnk" })
                     Assert.Contains("copy \"" + strFile + "\" \"%_FLATRELEASEDIR%\"", strPostlink);
 
                 Assert.Contains("<Title>My_Comp</Title>", File.ReadAllText(Path.Combine(strDir, "Catalog", "My_Comp.pbcxml")));
@@ -81,7 +81,7 @@ namespace CEFileWiz.Tests
             string strDir;
             using(Ui ui = WithWorkspace("5.00", "WINCE500", out strDir))
             {
-                string strText = ui.File("a.txt", "a");
+                string strText = Ui.Stored(ui.File("a.txt", "a"));
                 ui.Form.ProcessFile(strText);
                 ui.Build("Comp");
                 Assert.Equal(new[] { "Done!" }, ui.Shown);
@@ -105,7 +105,7 @@ namespace CEFileWiz.Tests
                 string strCec = File.ReadAllText(Path.Combine(strDir, "Comp.cec"));
                 Assert.Contains("            Variable( \"SYSGEN_DOTNET\", \"1\" )\n            Variable( \"SYSGEN_DOTNET_SUPPORT\", \"1\" )\n" +
                                 "            Variable( \"SYSGEN_VS_SD_AUTH\", \"1\" )\n", strCec);
-                Assert.Contains("Action ( '#COPY(\"" + strDll + "\", \"$(_FLATRELEASEDIR)\")' )", strCec);
+                Assert.Contains("Action ( '#COPY(\"" + Ui.Stored(strDll) + "\", \"$(_FLATRELEASEDIR)\")' )", strCec);
                 Assert.Contains("copy /b project.dat+Comp.dat project.dat", File.ReadAllText(Path.Combine(strDir, "Comp.bat")));
             }
         }
@@ -135,7 +135,7 @@ namespace CEFileWiz.Tests
             using(Ui ui = new Ui("6.00"))
             {
                 Directory.CreateDirectory(Path.Combine(ui.Root, "ws"));
-                string strPbxml = ui.File(Path.Combine("ws", "My.pbxml"), "<x/>").Replace('/', '\\');
+                string strPbxml = ui.File(Path.Combine("ws", "My.pbxml"), "<x/>");
                 ui.Click("SpecifyLoc_Click", Ui.Open(strPbxml));
                 Assert.Equal("ws (User Added)", ui.Get<ComboBox>("PBWorkspaces").SelectedItem);
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -26,11 +27,11 @@ namespace CEFileWiz.Tests
                 ui.Click("AddFiles_Click", Ui.Open(strExe, strText, strV2a, strV2b, strV1));
 
                 Assert.Equal(new[] {
-                    new[] { strExe, "MODULES", @"\Windows" },
-                    new[] { strText, "FILES", @"\Windows" },
-                    new[] { strV2a, "FILES", @"\Windows" },
-                    new[] { strV2b, "FILES", @"\Windows" },
-                    new[] { strV1, "FILES", @"\Windows" } }, ui.List.Items.Cast<ListViewItem>().Select(Row));
+                    new[] { Ui.Stored(strExe), "MODULES", @"\Windows" },
+                    new[] { Ui.Stored(strText), "FILES", @"\Windows" },
+                    new[] { Ui.Stored(strV2a), "FILES", @"\Windows" },
+                    new[] { Ui.Stored(strV2b), "FILES", @"\Windows" },
+                    new[] { Ui.Stored(strV1), "FILES", @"\Windows" } }, ui.List.Items.Cast<ListViewItem>().Select(Row));
 
                 FileClass fc = (FileClass)ui.List.Items[2].Tag;
                 Assert.Equal("GAC_AddV2a_v1_2_3_4_cneutral_1.dll", fc.strFullAssemblyName);
@@ -43,13 +44,24 @@ namespace CEFileWiz.Tests
         }
 
         [Fact]
-        public void AFolderFileIsPlacedUnderItsFolders_ThumbsDbIsSkipped()
+        public void AddFolderPlacesEachFileUnderItsFolders_ThumbsDbIsSkipped()
         {
             using(Ui ui = new Ui("6.00"))
             {
-                ui.Form.ProcessFile(@"C:\data\a\b.txt");
-                ui.Form.ProcessFile(@"C:\data\a\Thumbs.db");
-                Assert.Equal(new[] { new[] { @"C:\data\a\b.txt", "FILES", @"\data\a" } }, ui.List.Items.Cast<ListViewItem>().Select(Row));
+                Directory.CreateDirectory(Path.Combine(ui.Root, "tree", "sub"));
+                string strA = ui.File("tree/a.txt", "a");
+                ui.File("tree/Thumbs.db", "t");
+                string strB = ui.File("tree/sub/b.txt", "b");
+                string strTree = Path.Combine(ui.Root, "tree");
+                ui.Get<FolderBrowserDialog>("SelectFolderPath").SelectedPath = strTree;
+                ui.Click("AddFolder_Click", Ui.Press("OK"), Ui.Press("Yes"));
+                Assert.Equal("Add all files/folders from " + strTree + " to Windows CE ?", ui.Shown[1]);
+
+                // The first folder stands where Windows has the drive: C:\data\a.txt goes to \data.
+                strTree = Ui.Stored(strTree);
+                strTree = strTree.Substring(strTree.IndexOf('\\'));
+                Assert.Equal(new[] { new[] { Ui.Stored(strA), "FILES", strTree }, new[] { Ui.Stored(strB), "FILES", strTree + @"\sub" } },
+                             ui.List.Items.Cast<ListViewItem>().Select(Row));
             }
         }
 

@@ -19,12 +19,12 @@ namespace CEFileWiz.Tests
                 string strDir = Path.Combine(ui.ThirdParty, "Comp");
                 string strOld = File.ReadAllText(Path.Combine(strDir, "postlink.bat"));
 
-                ui.Click("CreateStandaloneComponent_Click", Ui.Open(ui.ThirdParty + @"\Comp\Catalog\Comp.pbcxml"));
+                ui.Click("CreateStandaloneComponent_Click", Ui.Open(Path.Combine(ui.ThirdParty, "Comp", "Catalog", "Comp.pbcxml")));
                 Assert.Equal(new[] { "Select Platform Builder Catalog File", "Done!" }, ui.Shown);
                 Assert.Equal(strOld, File.ReadAllText(Path.Combine(strDir, "postlink.bat.old")));
                 string[] copies = File.ReadAllLines(Path.Combine(strDir, "postlink.bat")).Where(l => l.StartsWith("copy")).ToArray();
                 Assert.Equal(6, copies.Length);
-                Assert.All(copies, l => Assert.StartsWith("copy \"" + ui.ThirdParty + @"\Comp/Files/", l));
+                Assert.All(copies, l => Assert.StartsWith("copy \"" + Ui.Stored(ui.ThirdParty) + @"\Comp/Files/", l));
                 Assert.Equal(new[] { "a.txt", "app.exe", "app.lnk" }, Directory.GetFiles(Path.Combine(strDir, "Files")).Select(Path.GetFileName).OrderBy(s => s, StringComparer.Ordinal));
                 Assert.Equal("a", File.ReadAllText(Path.Combine(strDir, "Files", "a.txt")));
             }
@@ -36,7 +36,7 @@ namespace CEFileWiz.Tests
             using(Ui ui = new Ui("6.00"))
             {
                 Directory.CreateDirectory(Path.Combine(ui.Root, "Comp", "Catalog"));
-                ui.Click("CreateStandaloneComponent_Click", Ui.Open(ui.File(@"Comp/Catalog/Comp.pbcxml", "<x/>").Replace('/', '\\')));
+                ui.Click("CreateStandaloneComponent_Click", Ui.Open(ui.File(@"Comp/Catalog/Comp.pbcxml", "<x/>")));
                 Assert.Equal(new[] { "Select Platform Builder Catalog File", "Can't find postlink.bat file" }, ui.Shown);
             }
         }

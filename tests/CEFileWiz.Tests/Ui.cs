@@ -137,11 +137,17 @@ namespace CEFileWiz.Tests
             };
         }
 
-        /// <summary>Writes a file in Root and returns its path as the code joins it, folder\name.</summary>
+        /// <summary>Writes a file in Root and returns its path as Mono's dialogs give it, with '/'.</summary>
         public string File(string strName, string strText)
         {
             System.IO.File.WriteAllText(Path.Combine(Root, strName), strText);
-            return Root + "\\" + strName;
+            return Path.Combine(Root, strName);
+        }
+
+        /// <summary>A picked path as the program stores it: each '/' after the first is a backslash.</summary>
+        public static string Stored(string strPath)
+        {
+            return "/" + strPath.Substring(1).Replace('/', '\\');
         }
 
         /// <summary>A native image: 400 bytes that are no .NET assembly.</summary>
@@ -170,7 +176,7 @@ namespace CEFileWiz.Tests
             byte[] runtime = System.Text.Encoding.ASCII.GetBytes(strRuntime.PadRight(10, '\0'));
             Array.Copy(runtime, 0, image, nIndex, runtime.Length);
             System.IO.File.WriteAllBytes(cp.OutputAssembly, image);
-            return Root + "\\" + strName;
+            return cp.OutputAssembly;
         }
 
         /// <summary>The library's public key token as lowercase hex.</summary>
