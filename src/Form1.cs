@@ -82,6 +82,7 @@ namespace CEFileWiz
         private string strRoot;
 
         private bool bHavePrivateWinceRoot;
+        private string strPrivateWinceRoot;         // Folder of the .pbxml chosen with Set Location
         private System.Windows.Forms.Button Platform_Refresh;
         private System.Windows.Forms.Button SpecifyLoc;
         private System.Windows.Forms.OpenFileDialog openFileDialog2;
@@ -656,7 +657,7 @@ namespace CEFileWiz
                     {
                         // The only time this happens is if the user has set
                         // a private workspace location on the SpecifyLoc screen
-                        strShareFolder+="\\"+strComponentName;
+                        strShareFolder=strPrivateWinceRoot+"\\"+strComponentName;
                     }
                     
                     if(false==System.IO.Directory.Exists(strShareFolder))
@@ -952,9 +953,9 @@ namespace CEFileWiz
             writer.WriteStartElement("Item");
             writer.WriteAttributeString("Id","Item:VE:"+strComponentName.ToLower()+"_sysgen");
             writer.WriteElementString("Title", strComponentName + " Files Component");
-            // The SYSGEN variable is SYSGEN_ plus the upper-cased component name, e.g.
-            // SYSGEN_MY_APP.
-            writer.WriteElementString("SysgenVariable", "SYSGEN_" + strComponentName.ToUpper());
+            // The SYSGEN variable is the upper-cased component name plus _SYSGEN, e.g.
+            // MY_APP_SYSGEN, the variable projsysgen.bat checks.
+            writer.WriteElementString("SysgenVariable", strComponentName.ToUpper() + "_SYSGEN");
             writer.WriteElementString("Project", System.IO.Path.Combine(strShareFolder, strComponentName + ".pbpxml"));
             writer.WriteElementString("Location", "Third Party");
         
@@ -2134,7 +2135,7 @@ sw.WriteLine(@"""{0}, Version={1}, Culture={2}, PublicKeyToken={3}""=multi_sz:""
 
         /// <summary>
         /// The list is cleared again only if the folder exists. Each immediate subfolder becomes
-        /// one workspace entry.
+        /// one workspace entry, and the first one is selected.
         /// </summary>
         private void EnumerateWorkspaceDirs()
         {
@@ -2148,6 +2149,10 @@ sw.WriteLine(@"""{0}, Version={1}, Culture={2}, PublicKeyToken={3}""=multi_sz:""
                     foreach(System.IO.DirectoryInfo subdir in aWSSubDirs)
                     {
                         PBWorkspaces.Items.Add(subdir.Name);
+                    }
+                    if(PBWorkspaces.Items.Count > 0)
+                    {
+                        PBWorkspaces.SelectedIndex=0;
                     }
                 }
             }
@@ -2184,6 +2189,7 @@ sw.WriteLine(@"""{0}, Version={1}, Culture={2}, PublicKeyToken={3}""=multi_sz:""
                 string strFile=FixupPath(openFileDialog2.FileName);
                 int nIndex=strFile.LastIndexOf(@"\");
                 strShareFolder=strFile.Substring(0,nIndex);
+                strPrivateWinceRoot=strShareFolder;
                 bHavePrivateWinceRoot=true;
 
 

@@ -48,7 +48,11 @@ namespace CEFileWiz.Tests
                 foreach(string strFile in new[] { Ui.Stored(strExe), Ui.Stored(strText), Ui.Stored(strDll), strDir + "\\app.lnk", strDir + "\\my notes.lnk" })
                     Assert.Contains("copy \"" + strFile + "\" \"%_FLATRELEASEDIR%\"", strPostlink);
 
-                Assert.Contains("<Title>My_Comp</Title>", File.ReadAllText(Path.Combine(strDir, "Catalog", "My_Comp.pbcxml")));
+                string strCatalog = File.ReadAllText(Path.Combine(strDir, "Catalog", "My_Comp.pbcxml"));
+                Assert.Contains("<Title>My_Comp</Title>", strCatalog);
+                // The catalog sets the variable under which projsysgen.bat applies the extra SYSGENs.
+                Assert.Contains("<SysgenVariable>MY_COMP_SYSGEN</SysgenVariable>", strCatalog);
+                Assert.Contains("if \"%MY_COMP_SYSGEN%\"==\"\" goto NoSettings\n  set SYSGEN_DOTNETV2=1\n", read("projsysgen.bat"));
             }
         }
 
@@ -64,13 +68,13 @@ namespace CEFileWiz.Tests
             }
         }
 
-        /// <summary>Registers the version, makes workspace MyWs, refreshes and picks it.</summary>
+        /// <summary>Registers the version, makes workspace MyWs and refreshes, which selects it.</summary>
         static Ui WithWorkspace(string strVersion, string strInstallDir, out string strDir)
         {
             Ui ui = new Ui(strVersion);
             Directory.CreateDirectory(Path.Combine(ui.Root, strInstallDir, "PBWorkspaces", "MyWs"));
             ui.Click("Platform_Refresh_Click");
-            ui.Get<ComboBox>("PBWorkspaces").SelectedItem = "MyWs";
+            Assert.Equal("MyWs", ui.Get<ComboBox>("PBWorkspaces").SelectedItem);
             strDir = Path.Combine(ui.Root, strInstallDir, "PBWorkspaces", "MyWs", "Comp");
             return ui;
         }
@@ -142,6 +146,12 @@ namespace CEFileWiz.Tests
                 ui.Form.ProcessFile(@"C:\data\a.txt");
                 ui.Build("Comp");
                 Assert.True(File.Exists(Path.Combine(ui.Root, "ws", "Comp", "Comp.bib")));
+
+                // A second Build writes to the same folder again.
+                File.Delete(Path.Combine(ui.Root, "ws", "Comp", "Comp.bib"));
+                ui.Build("Comp");
+                Assert.True(File.Exists(Path.Combine(ui.Root, "ws", "Comp", "Comp.bib")));
+                Assert.False(Directory.Exists(Path.Combine(ui.Root, "ws", "Comp", "Comp")));
             }
         }
     }
