@@ -116,6 +116,7 @@ namespace CEFileWiz
         {
             if( disposing )
             {
+                CloseLogFile();
                 if (components != null) 
                 {
                     components.Dispose();
@@ -605,8 +606,8 @@ namespace CEFileWiz
 
         /// <summary>
         /// Proceeds if the user accepts an empty project, or if there are items, SYSGENs or a
-        /// private location. In every case the component name must be non-empty, otherwise the
-        /// final message is shown.
+        /// private location. In every case the component name must be non-empty and a parent folder
+        /// selected or set, otherwise the final message is shown.
         /// </summary>
         private void Generate_Component_Click(object sender, System.EventArgs e)
         {
@@ -627,7 +628,7 @@ namespace CEFileWiz
             {
                 // If we don't have a string with a length > 0
                 // then exit out. This is for files added
-                if(ComponentName.Text.Length>0)
+                if(ComponentName.Text.Length>0 && (bHavePrivateWinceRoot || PBWorkspaces.SelectedItem!=null))
                 {
                     #region Standard Project Preparations
 
@@ -2016,10 +2017,10 @@ sw.WriteLine(@"""{0}, Version={1}, Culture={2}, PublicKeyToken={3}""=multi_sz:""
                     {
                         WriteToLogFile("Workspace Directory = " + strWorkspaceDir);
                         WriteToLogFile("Getting OS Install Dir");
-                        strRoot = (string) rk.GetValue("OS Install Dir");
+                        strRoot = (string) rk.GetValue("OS Install Dir", "");
                         // Makes sure the root ends in a backslash, so joining it with the
                         // remainder of the path gives a single separator.
-                        if(strRoot[strRoot.Length-1] != '\\')
+                        if(strRoot.Length > 0 && strRoot[strRoot.Length-1] != '\\')
                             {
 	                            WriteToLogFile("OS Install Directory = " + strRoot);
                                 strRoot+='\\';
@@ -2068,6 +2069,11 @@ sw.WriteLine(@"""{0}, Version={1}, Culture={2}, PublicKeyToken={3}""=multi_sz:""
                    
                 }
     	     }
+
+            if(rk != null)
+            {
+                rk.Close();
+            }
             
             WriteToLogFile("- ReadRegistryInfo");
         }
@@ -2087,47 +2093,57 @@ sw.WriteLine(@"""{0}, Version={1}, Culture={2}, PublicKeyToken={3}""=multi_sz:""
                 System.IO.FileStream oFS = new System.IO.FileStream(strItem, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 System.IO.BinaryReader oBR = new System.IO.BinaryReader(oFS);
 
-                // Seek out PE Header
-                oFS.Seek(248, System.IO.SeekOrigin.Begin);
-                int nDummy=oBR.ReadInt32();
-                nDummy=oBR.ReadInt32();
-                nDummy=oBR.ReadInt32();
-                nDummy=oBR.ReadInt32();
-                nDummy=oBR.ReadInt32();
-                nDummy=oBR.ReadInt32();
-                nDummy=oBR.ReadInt32();
-                nDummy=oBR.ReadInt32();
-                nDummy=oBR.ReadInt32();
-                nDummy=oBR.ReadInt32();
-                nDummy=oBR.ReadInt32();
-                nDummy=oBR.ReadInt32();
-                nDummy=oBR.ReadInt32();
-                nDummy=oBR.ReadInt32();
-                nDummy=oBR.ReadInt32();
-                nDummy=oBR.ReadInt32();
-                nDummy=oBR.ReadInt32();
-                nDummy=oBR.ReadInt32();
-                nDummy=oBR.ReadInt32();
-                nDummy=oBR.ReadInt32();
-                nDummy=oBR.ReadInt32();
-                nDummy=oBR.ReadInt32();
-                nDummy=oBR.ReadInt32();
-                nDummy=oBR.ReadInt32();
-                nDummy=oBR.ReadInt32();
-                nDummy=oBR.ReadInt32();
-                nDummy=oBR.ReadInt32();
-                nDummy=oBR.ReadInt32();
-                int nData=oBR.ReadInt32();
-                nDummy=oBR.ReadInt32();
-                // Only this comparison decides the result; the two reads after it do not affect
-                // the return value.
-                if(nData==0x2008)
+                try
                 {
-                    bRetVal=true;
+                    // Seek out PE Header
+                    oFS.Seek(248, System.IO.SeekOrigin.Begin);
+                    int nDummy=oBR.ReadInt32();
+                    nDummy=oBR.ReadInt32();
+                    nDummy=oBR.ReadInt32();
+                    nDummy=oBR.ReadInt32();
+                    nDummy=oBR.ReadInt32();
+                    nDummy=oBR.ReadInt32();
+                    nDummy=oBR.ReadInt32();
+                    nDummy=oBR.ReadInt32();
+                    nDummy=oBR.ReadInt32();
+                    nDummy=oBR.ReadInt32();
+                    nDummy=oBR.ReadInt32();
+                    nDummy=oBR.ReadInt32();
+                    nDummy=oBR.ReadInt32();
+                    nDummy=oBR.ReadInt32();
+                    nDummy=oBR.ReadInt32();
+                    nDummy=oBR.ReadInt32();
+                    nDummy=oBR.ReadInt32();
+                    nDummy=oBR.ReadInt32();
+                    nDummy=oBR.ReadInt32();
+                    nDummy=oBR.ReadInt32();
+                    nDummy=oBR.ReadInt32();
+                    nDummy=oBR.ReadInt32();
+                    nDummy=oBR.ReadInt32();
+                    nDummy=oBR.ReadInt32();
+                    nDummy=oBR.ReadInt32();
+                    nDummy=oBR.ReadInt32();
+                    nDummy=oBR.ReadInt32();
+                    nDummy=oBR.ReadInt32();
+                    int nData=oBR.ReadInt32();
+                    nDummy=oBR.ReadInt32();
+                    // Only this comparison decides the result; the two reads after it do not affect
+                    // the return value.
+                    if(nData==0x2008)
+                    {
+                        bRetVal=true;
+                    }
+                    nData=oBR.ReadInt32(); 
+                    nData=oBR.ReadInt32();
                 }
-                nData=oBR.ReadInt32(); 
-                nData=oBR.ReadInt32();
-                oFS.Close();
+                catch(System.IO.EndOfStreamException)
+                {
+                    // A file that ends before the CLI header is no CLR app.
+                }
+                finally
+                {
+                    oFS.Close();
+                }
             }
             return(bRetVal);
         }
@@ -2491,49 +2507,54 @@ sw.WriteLine(@"""{0}, Version={1}, Culture={2}, PublicKeyToken={3}""=multi_sz:""
             System.IO.StreamWriter sw=new StreamWriter(strDest);
             System.IO.StreamReader sr=new StreamReader(PostlinkPath);
 
-            do
+            try
             {
-                strTemp=sr.ReadLine();
-                strTemp2=strTemp.Trim().ToLower();
-
-                if(strTemp2.StartsWith("copy"))
+                while(false==sr.EndOfStream)
                 {
-                    // Splits on spaces. The last token is kept as the destination, and the tokens
-                    // between the command and the destination are rejoined as the source. Example:
-                    // copy "C:\a b\f.exe" "%X%" gives the source C:\a b\f.exe.
-                    string [] arString=strTemp.Split(new char[]{' '});
-                    strFileName=null;
-                    for(int x=1; x < arString.Length-1; x++)
+                    strTemp=sr.ReadLine();
+                    strTemp2=strTemp.Trim().ToLower();
+
+                    if(strTemp2.StartsWith("copy"))
                     {
-                        if(1 != x)
-                            strFileName+=" ";
-                        strFileName+=arString[x];
+                        // Splits on spaces. The last token is kept as the destination, and the tokens
+                        // between the command and the destination are rejoined as the source. Example:
+                        // copy "C:\a b\f.exe" "%X%" gives the source C:\a b\f.exe.
+                        string [] arString=strTemp.Split(new char[]{' '});
+                        strFileName=null;
+                        for(int x=1; x < arString.Length-1; x++)
+                        {
+                            if(1 != x)
+                                strFileName+=" ";
+                            strFileName+=arString[x];
+                        }
+
+                        strFileName=RemoveQuotes(strFileName);
+
+                        string sogger=System.IO.Path.GetFileName(strFileName);
+                        string strDevice=System.IO.Path.Combine(ParentPath,"Files");
+                        strDevice=System.IO.Path.Combine(strDevice,sogger);
+
+                        if(System.IO.File.Exists(strDevice))
+                        {
+                            System.IO.File.Delete(strDevice);
+                        }
+
+                        // A file with the same name already in Files is replaced, so sources that
+                        // share a file name end up as one copy.
+                        System.IO.File.Copy(strFileName,strDevice);
+                        sw.WriteLine("copy \"" + strDevice + "\" " + arString[arString.Length-1]);
                     }
-
-                    strFileName=RemoveQuotes(strFileName);
-
-                    string sogger=System.IO.Path.GetFileName(strFileName);
-                    string strDevice=System.IO.Path.Combine(ParentPath,"Files");
-                    strDevice=System.IO.Path.Combine(strDevice,sogger);
-
-                    if(System.IO.File.Exists(strDevice))
+                    else
                     {
-                        System.IO.File.Delete(strDevice);
+                        sw.WriteLine(strTemp);
                     }
-
-                    // A file with the same name already in Files is replaced, so sources that
-                    // share a file name end up as one copy.
-                    System.IO.File.Copy(strFileName,strDevice);
-                    sw.WriteLine("copy \"" + strDevice + "\" " + arString[arString.Length-1]);
                 }
-                else
-                {
-                    sw.WriteLine(strTemp);
-                }
-            } while(false==sr.EndOfStream);
-
-            sw.Close();
-            sr.Close();
+            }
+            finally
+            {
+                sw.Close();
+                sr.Close();
+            }
 
             string strFN=System.IO.Path.GetDirectoryName(PostlinkPath);
             strFN=System.IO.Path.Combine(strFN, System.IO.Path.GetFileName(PostlinkPath));

@@ -115,9 +115,9 @@ namespace CEFileWiz.Tests
         }
 
         [Fact]
-        public void AnEmptyListAsks_NoOrAnEmptyNameEndsInMakeSure()
+        public void AnEmptyListAsks_NoAnEmptyNameOrNoWorkspaceEndsInMakeSure()
         {
-            using(Ui ui = new Ui("6.00"))
+            using(Ui ui = new Ui("5.00", "6.00"))
             {
                 string strMakeSure = "Make sure you have selected at least one file, you have an output folder and component name";
                 ui.Build("Comp", Ui.Press("No"));
@@ -129,6 +129,11 @@ namespace CEFileWiz.Tests
 
                 ui.Form.ProcessFile(@"C:\data\a.txt");
                 ui.Build("");
+                Assert.Equal(new[] { strMakeSure }, ui.Shown);
+
+                // CE 5.0 has no workspace yet, so there is no parent folder to pick.
+                ui.Get<ComboBox>("OSVersion").SelectedItem = "Windows CE 5.0";
+                ui.Build("Comp");
                 Assert.Equal(new[] { strMakeSure }, ui.Shown);
             }
         }
