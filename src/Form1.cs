@@ -970,7 +970,7 @@ namespace CEFileWiz
         /// </summary>
         private void Create42CECFile()
         {
-            string strCEXPU="default";
+            string strCPU="default";
 
             string strFilename=strShareFolder+"\\"+strComponentName+".cec";
             System.IO.File.Delete(strFilename);
@@ -1024,7 +1024,7 @@ namespace CEFileWiz
             sw.WriteLine("                    Step( PreMakeImg )");
             sw.WriteLine("                    CoreOS ( \"HLBASE\" )");
             sw.WriteLine("                    CoreOS ( \"IABASE\" )");
-            sw.WriteLine("                    CPU( \"" + strCEXPU + "\" )");
+            sw.WriteLine("                    CPU( \"" + strCPU + "\" )");
             
             // Add per Custom Postlinks
             int nItems=listView1.Items.Count;
@@ -1051,7 +1051,7 @@ namespace CEFileWiz
             sw.WriteLine("                    File");
             sw.WriteLine("                    (");
             sw.WriteLine("                        GUID( {"+ Guid.NewGuid().ToString() +"} )");
-            sw.WriteLine("                        CPU( \"" + strCEXPU + "\" )");
+            sw.WriteLine("                        CPU( \"" + strCPU + "\" )");
 
 
             nItems=listView1.Items.Count;
@@ -2336,7 +2336,7 @@ sw.WriteLine(@"""{0}, Version={1}, Culture={2}, PublicKeyToken={3}""=multi_sz:""
             int nIndex=0;
             string strDevicePath=null;
             string strLastEntry=null;
-	    foreach(string strMess in arrString)
+	    foreach(string strSegment in arrString)
 	    {
 		if(nIndex > 0)
 		{
@@ -2344,11 +2344,11 @@ sw.WriteLine(@"""{0}, Version={1}, Culture={2}, PublicKeyToken={3}""=multi_sz:""
 		     {
 			strDevicePath+=@"\"+strLastEntry;
 		     }
-	 	    strLastEntry=strMess;
+	 	    strLastEntry=strSegment;
 			     
 		}
 		nIndex++;
-		System.Console.WriteLine("String - "+ strMess);
+		System.Console.WriteLine("String - "+ strSegment);
 	     }
 
 	     System.Console.WriteLine("Output - Path =="+ strDevicePath + "  Filename == "+strLastEntry);
@@ -2530,9 +2530,9 @@ sw.WriteLine(@"""{0}, Version={1}, Culture={2}, PublicKeyToken={3}""=multi_sz:""
 
                         strFileName=RemoveQuotes(strFileName);
 
-                        string sogger=System.IO.Path.GetFileName(strFileName);
+                        string strRealFileName=System.IO.Path.GetFileName(strFileName);
                         string strDevice=System.IO.Path.Combine(ParentPath,"Files");
-                        strDevice=System.IO.Path.Combine(strDevice,sogger);
+                        strDevice=System.IO.Path.Combine(strDevice,strRealFileName);
 
                         if(System.IO.File.Exists(strDevice))
                         {
@@ -2641,9 +2641,9 @@ sw.WriteLine(@"""{0}, Version={1}, Culture={2}, PublicKeyToken={3}""=multi_sz:""
 
                 foreach(System.IO.FileInfo x in fi)
                 {
-                   string stroguzziroguzzi=System.IO.Path.Combine(strBack, x.Name);
-                   string strOriFile=System.IO.Path.Combine(strShareFolder, x.Name);
-                   System.IO.File.Copy(stroguzziroguzzi, strOriFile, true);
+                   string strSourceFile=System.IO.Path.Combine(strBack, x.Name);
+                   string strDestFile=System.IO.Path.Combine(strShareFolder, x.Name);
+                   System.IO.File.Copy(strSourceFile, strDestFile, true);
                 }
 
                 string strCatDir=System.IO.Path.Combine(strShareFolder, "Catalog");
