@@ -854,9 +854,9 @@ namespace CEFileWiz
         private string GetFileName(int x)
         {
             string strRet;
-            string strLocation=listView1.Items[x].SubItems[1].Text;
+            string strFile=listView1.Items[x].SubItems[1].Text;
             
-            strRet=Path.GetFileName(strLocation.ToUpper());
+            strRet=Path.GetFileName(strFile.ToUpper());
             return strRet;
         }
    
@@ -1276,10 +1276,10 @@ namespace CEFileWiz
         /// <summary>
         /// Same naming rule as CreateShortcuts, e.g. "C:\x\app.exe" gives "app.lnk".
         /// </summary>
-        private string GetShortcutName(string ShortName)
+        private string GetShortcutName(string strPath)
         {
-            int nIndex=ShortName.LastIndexOf(@"\");
-			string strTemp=ShortName.Substring(nIndex+1,ShortName.Length-nIndex-1);
+            int nIndex=strPath.LastIndexOf(@"\");
+			string strTemp=strPath.Substring(nIndex+1,strPath.Length-nIndex-1);
 
 			string strShortcutName=strTemp;
             nIndex=strTemp.LastIndexOf(".");
@@ -1911,10 +1911,10 @@ sw.WriteLine(@"""{0}, Version={1}, Culture={2}, PublicKeyToken={3}""=multi_sz:""
         /// </summary>
         private void Form1_Load(object sender, System.EventArgs e)
         {
-            foreach(string strFilter in System.Environment.GetCommandLineArgs())
+            foreach(string strArg in System.Environment.GetCommandLineArgs())
             {
-                string strFilterLower=strFilter.ToLower();
-                if(strFilterLower=="-log")
+                string strArgLower=strArg.ToLower();
+                if(strArgLower=="-log")
                 {
                     bLoggingOn=true;
                     MessageBox.Show("Logging On!");
@@ -2262,28 +2262,28 @@ sw.WriteLine(@"""{0}, Version={1}, Culture={2}, PublicKeyToken={3}""=multi_sz:""
             else if(listView1.SelectedItems.Count > 1)
             {
                 System.Windows.Forms.ListView.SelectedIndexCollection indices=listView1.SelectedIndices;
-                int nIndex=indices.Count;
+                int nItems=indices.Count;
                 csFile orig_cfile=new csFile(listView1.Items[indices[0]].SubItems[1].Text, listView1.Items[indices[0]].SubItems[3].Text);
                 string strLoc=orig_cfile.GetLocation();
-                bool bFound=true;
-                for(int x=0; x < nIndex; x++)
+                bool bSameLocation=true;
+                for(int x=0; x < nItems; x++)
                 {
                     csFile cfile=new csFile(listView1.Items[indices[x]].SubItems[1].Text, listView1.Items[indices[x]].SubItems[3].Text);
-                    string str1=cfile.GetLocation();
-                    if(str1 != strLoc)
+                    string strItemLoc=cfile.GetLocation();
+                    if(strItemLoc != strLoc)
                     {
-                        bFound=false;
+                        bSameLocation=false;
                     }
                 }
                 EditLocation el=new EditLocation();
                 el.cFile=orig_cfile;
-                el.bSameLocation=bFound;
+                el.bSameLocation=bSameLocation;
                 el.bMultipleFiles=true;
                 
                 if(System.Windows.Forms.DialogResult.OK==el.ShowDialog())
                 {
                     orig_cfile=el.cFile;
-                    for(int x=0; x < nIndex;x++)
+                    for(int x=0; x < nItems;x++)
                     {
 			    listView1.Items[indices[x]].SubItems[3].Text=orig_cfile.GetLocation();
                     }
