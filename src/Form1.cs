@@ -2006,7 +2006,7 @@ sw.WriteLine(@"""{0}, Version={1}, Culture={2}, PublicKeyToken={3}""=multi_sz:""
             if(Selected_OS==OSVer.ver50)
             {
                 WriteToLogFile("CE5.0 in ReadRegistryInfo - Get Registry Key");
-                rk = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Platform Builder\\5.00\\Directories");
+                rk = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(str50Reg);
                 if (rk != null)
                 {
                     WriteToLogFile("CE5.0 ReadRegistryInfo - Registry Key Found");
@@ -2050,7 +2050,7 @@ sw.WriteLine(@"""{0}, Version={1}, Culture={2}, PublicKeyToken={3}""=multi_sz:""
             if(Selected_OS==OSVer.ver42)
             {
                 WriteToLogFile("CE4.2 in ReadRegistryInfo - Get Registry Key");
-                rk = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Platform Builder\\4.21\\Directories");
+                rk = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(str42Reg);
                 if (rk != null)
                 {
                     WriteToLogFile("Found Directory Key");
