@@ -559,7 +559,7 @@ namespace CEFileWiz
         byte[] bKeyToken=oAssembly.GetName().GetPublicKeyToken();
         if(bKeyToken != null)
         {
-            strCLRVersion=oAssembly.ImageRuntimeVersion.ToString();
+            strCLRVersion=oAssembly.ImageRuntimeVersion;
         }
         return strCLRVersion;
     }
@@ -853,11 +853,9 @@ namespace CEFileWiz
 
         private string GetFileName(int x)
         {
-            string strRet;
             string strFile=listView1.Items[x].SubItems[1].Text;
             
-            strRet=Path.GetFileName(strFile.ToUpper());
-            return strRet;
+            return Path.GetFileName(strFile.ToUpper());
         }
    
         
@@ -1147,7 +1145,7 @@ namespace CEFileWiz
             string strWindowsDir=@"\Windows\"+strTemp;
             // The content is the target length, "#", then the target. Example: "\Windows\app.exe"
             // is 16 characters, so the file holds "16#\Windows\app.exe".
-            sw.Write(String.Format("{0}#{1}", strWindowsDir.Length.ToString(),strWindowsDir));
+            sw.Write(String.Format("{0}#{1}", strWindowsDir.Length,strWindowsDir));
 			sw.Close();
 		        }
             }
@@ -2127,14 +2125,10 @@ sw.WriteLine(@"""{0}, Version={1}, Culture={2}, PublicKeyToken={3}""=multi_sz:""
                     nDummy=oBR.ReadInt32();
                     int nData=oBR.ReadInt32();
                     nDummy=oBR.ReadInt32();
-                    // Only this comparison decides the result; the two reads after it do not affect
-                    // the return value.
                     if(nData==0x2008)
                     {
                         bRetVal=true;
                     }
-                    nData=oBR.ReadInt32(); 
-                    nData=oBR.ReadInt32();
                 }
                 catch(System.IO.EndOfStreamException)
                 {
@@ -2556,15 +2550,11 @@ sw.WriteLine(@"""{0}, Version={1}, Culture={2}, PublicKeyToken={3}""=multi_sz:""
                 sr.Close();
             }
 
-            string strFN=System.IO.Path.GetDirectoryName(PostlinkPath);
-            strFN=System.IO.Path.Combine(strFN, System.IO.Path.GetFileName(PostlinkPath));
-            strFN+=".new";
-
             // The original is kept as postlink.bat.old before the rewritten file takes its place.
             System.IO.File.Copy(PostlinkPath, PostlinkPath+".old");
             System.IO.File.Delete(PostlinkPath);
-            System.IO.File.Copy(strFN,PostlinkPath);
-            System.IO.File.Delete(strFN);
+            System.IO.File.Copy(strDest,PostlinkPath);
+            System.IO.File.Delete(strDest);
             MessageBox.Show("Done!");
             return(bRet);
         }
